@@ -142,6 +142,7 @@ namespace RenneRix
             await EnableRemote();
 
             var boardVersion = await GetBoardVersion();
+            await DisableRemote();
             // A null or negative version returns false before m_BoardVersion is updated.
             if (boardVersion == null || boardVersion < 0)
                 return false;
@@ -151,8 +152,6 @@ namespace RenneRix
             // suffix.
             if (IsPro)
                 m_Info.Model += " Pro";
-
-            await DisableRemote();
 
             return true;
         }
